@@ -1,0 +1,15 @@
+namespace Myapp
+{
+    /// <summary>
+    /// This is the Parent service.
+    /// All platform implementation will be inherited  from this
+    /// </summary>
+    public interface IGAService
+    {
+        void Track_App_Page(string PageNameToTrack);
+
+        void Track_App_Event(string GAEventCategory, string EventToTrack);
+
+        void Track_App_Exception(string ExceptionMessageToTrack, bool isFatalException);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Myapp
+{
+    public interface IMyadmobinter
+    {
+        void Show();
+        void ShowMe();
+
+    }
+}

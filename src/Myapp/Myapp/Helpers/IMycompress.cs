@@ -1,0 +1,10 @@
+using Myapp;   
+  
+namespace Myapp   
+{   
+    public interface IMycompress   
+    {  
+        void Extract(string filename);
+        void ExtractShow(string filename);
+    }   
+}

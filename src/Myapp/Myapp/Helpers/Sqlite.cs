@@ -1,0 +1,10 @@
+using SQLite.Net;
+using Xamarin.Forms;
+
+namespace Myapp
+{
+    public interface ISQLite
+    {
+        SQLiteConnection GetConnection();
+    }
+}

@@ -1,0 +1,10 @@
+using Myapp;   
+  
+namespace Myapp   
+{   
+    public interface IMyinapp   
+    {  
+        void BuyMe();
+        void RestoreMe();
+    }   
+}
