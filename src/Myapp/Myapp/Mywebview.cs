@@ -8,6 +8,10 @@ namespace Myapp
 	{
 		public Mywebview(){}
 	}
+	public class Mybigimage : Image
+	{
+		public Mybigimage(){}
+	}
 	public class HtmlView : View
 	{
 		public static readonly BindableProperty ContentProperty = BindableProperty.Create<HtmlView, object>(

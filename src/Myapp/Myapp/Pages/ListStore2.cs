@@ -60,7 +60,7 @@ namespace Myapp
             Settings.ShowMe = false;
             stackLoading.IsVisible = false;
             Gadget item = new Gadget(brand, pricenew, priceold);
-            DetailStore2 news = new DetailStore2
+            DetailStore news = new DetailStore
             {
                 BindingContext = item
             };

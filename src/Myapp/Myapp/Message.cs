@@ -1,0 +1,6 @@
+namespace Myapp
+{
+	public class Message
+	{
+	}
+}
