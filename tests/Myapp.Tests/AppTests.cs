@@ -51,10 +51,11 @@ namespace Myapp.Tests
 		}
 
 		[Fact]
-		public void ChoosingADoa_OpensItInDetailStore()
+		public void ChoosingADoa_UnpacksItsPackAndOpensItInDetailStore()
 		{
 			var page = host.Do("select 2");
 			Assert.StartsWith("== Movement ==\nRising from Bowing\n", page);
+			Assert.True(File.Exists(Path.Combine(dataFolder, "d1/svg/d1e1.svg")));
 			Assert.Contains("src='" + Path.Combine(dataFolder, "d1/svg/d1e2.svg") + "'", host.Do("tap Button6"));
 			Assert.Contains("<b>رَبَّنَا وَلَكَ الْحَمْدُ</b>", host.Do("tap Button6"));
 			Assert.Contains("<b>Our Lord, to You be all praise.</b>", host.Do("tap Button6"));
@@ -121,6 +122,21 @@ namespace Myapp.Tests
 				host.Do("select 1");
 			}
 			Assert.Equal(2, shown());
+		}
+
+		[Fact]
+		public void AddFavorite_SavesTheShownItemStamped()
+		{
+			Settings.DisplayLanguage = "Indonesia";
+			host.Do("select 3");
+			host.Do("tap Button1");
+			Assert.Contains("alert: Add Favorite: Doa favorite saved [OK]", console.ToString());
+			Assert.Equal(1, App.PesultDatabase.GetCount());
+			var pesult = DependencyService.Get<ISQLite>().GetConnection().Table<Pesult>().Single();
+			Assert.Equal(("d1", 3, 1, "Doa Duduk di Antara Dua Sujud"), (pesult.brand, pesult.pricenew, pesult.priceold, pesult.description));
+			Assert.False(string.IsNullOrEmpty(pesult.stampx));
+			var cell = new PesultCell { BindingContext = pesult };
+			Assert.Equal(pesult.description, ((Label)((StackLayout)cell.View).Children[0]).Text);
 		}
 
 		[Fact]

@@ -69,12 +69,12 @@ namespace Myapp
 
         async void GetData(string foldername, string filename,int order,int level)
         {
-            string straudio = "g1/svg/" + filename + ".svg";
+            string straudio = foldername + "/svg/" + filename + ".svg";
             if (Device.OS == TargetPlatform.WinPhone)
             {
-                straudio = "g1\\png\\" + filename + ".png";
+                straudio = foldername + "\\png\\" + filename + ".png";
             }
-            string straudio2 = "g1h1.tar.gz";
+            string straudio2 = filename + ".tar.gz";
 
             if (DependencyService.Get<IMypath>().CheckFile(straudio))
             {
