@@ -26,7 +26,7 @@ namespace Xamarin.Forms
 			}
 		}
 
-		public const string Commands = "commands: tab N, type NAME TEXT, select N, tap NAME, back, wait SECONDS, quit";
+		const string Commands = "commands: tab N, type NAME TEXT, select N, tap NAME, back, wait SECONDS, quit";
 		readonly Application app;
 		readonly MainLoop loop = new MainLoop();
 
