@@ -11,7 +11,7 @@ namespace Myapp
 	{
 		public static void Main(string[] args)
 		{
-			var dataFolder = args.Length > 0 ? args[0] : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Myapp");
+			var dataFolder = args.Length > 0 ? args[0] : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Myapp");
 			TextHost.Run(Start(dataFolder), Console.In, Console.Out);
 		}
 
