@@ -138,12 +138,29 @@ namespace Xamarin.Forms
 
 	public class ListView : View
 	{
-		public IEnumerable ItemsSource { get; set; }
+		IEnumerable itemsSource;
+		object selectedItem;
+		// A new source clears the selection, and the list tells its handlers so.
+		public IEnumerable ItemsSource
+		{
+			get => itemsSource;
+			set
+			{
+				itemsSource = value;
+				if (selectedItem != null)
+					SetSelected(null);
+			}
+		}
 		public DataTemplate ItemTemplate { get; set; }
 		public bool HasUnevenRows { get; set; }
 		public int RowHeight { get; set; }
 		public event EventHandler<SelectedItemChangedEventArgs> ItemSelected;
-		internal void Select(int index) => ItemSelected?.Invoke(this, new SelectedItemChangedEventArgs(ItemsSource.Cast<object>().ElementAt(index)));
+		internal void Select(int index) => SetSelected(ItemsSource.Cast<object>().ElementAt(index));
+		void SetSelected(object item)
+		{
+			selectedItem = item;
+			ItemSelected?.Invoke(this, new SelectedItemChangedEventArgs(item));
+		}
 		// Each row as its cell shows it: a cell made from the template, with the item as its BindingContext.
 		internal override void Render(List<string> lines)
 		{

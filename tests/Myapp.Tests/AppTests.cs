@@ -59,6 +59,9 @@ namespace Myapp.Tests
 			Assert.Contains("src='" + Path.Combine(dataFolder, "d1/svg/d1e2.svg") + "'", host.Do("tap Button6"));
 			Assert.Contains("<b>رَبَّنَا وَلَكَ الْحَمْدُ</b>", host.Do("tap Button6"));
 			Assert.Contains("<b>Our Lord, to You be all praise.</b>", host.Do("tap Button6"));
+			host.Do("back");
+			Assert.Equal(new[] { "Rising from Bowing" }, Rows(host.Do("type Search1 bow")));
+			Assert.StartsWith("== Movement ==\nRising from Bowing\n", host.Do("select 1"));
 		}
 
 		[Fact]

@@ -97,6 +97,7 @@ namespace Myapp
         void List1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
             Store z = (Store)e.SelectedItem;
+            if (z == null) return;
             GetData("d1", "d1e1", z.pricenew, 1);
         }
         void Search1_SearchButtonPressed(object sender, EventArgs e)
