@@ -9,7 +9,7 @@ namespace Myapp
 {
 	public partial class ListStore : ContentPage
 	{
-		IEnumerable<Store> dummy;
+		IEnumerable<Store> items;
 		Gadget parentItem;
 		public ListStore ()
 		{	
@@ -23,16 +23,16 @@ namespace Myapp
 			}
 			List1.ItemSelected += async (sender, e) => {
 				try{
-					var x = (Store)e.SelectedItem;
-					GetData ("g1","g1h1",x.pricenew,x.priceold);}catch(Exception){ ;}
+					var item = (Store)e.SelectedItem;
+					GetData ("g1","g1h1",item.pricenew,item.priceold);}catch(Exception){ ;}
 			};
 			Search1.SearchButtonPressed += (s_, e_) => {};
 			Search1.TextChanged += (sender, e) => {
 				try{ 
 					if (Settings.DisplayLanguage.Contains("Indonesia")){
-						List1.ItemsSource = dummy.Where(t => t.image1.ToString().ToLower().Contains(Search1.Text.ToLower())).ToList();
+						List1.ItemsSource = items.Where(t => t.image1.ToLower().Contains(Search1.Text.ToLower())).ToList();
 					}else{
-						List1.ItemsSource = dummy.Where(t => t.image2.ToString().ToLower().Contains(Search1.Text.ToLower())).ToList();
+						List1.ItemsSource = items.Where(t => t.image2.ToLower().Contains(Search1.Text.ToLower())).ToList();
 					}
 				} catch (Exception ex) {}
 			};
@@ -59,8 +59,8 @@ namespace Myapp
 			}else{
 				Title = parentItem.image2;
 			}
-			dummy = App.StoreDatabase.GetItemsLinkAll (parentItem.itemid);
-			List1.ItemsSource = dummy;
+			items = App.StoreDatabase.GetItemsLinkAll (parentItem.itemid);
+			List1.ItemsSource = items;
 		}
 		protected override void OnDisappearing(){
 			if (Settings.ShowMe) {
@@ -71,21 +71,21 @@ namespace Myapp
 		void CallStore(string brand, int pricenew, int priceold){
 			Settings.ShowMe = false;
 			stackLoading.IsVisible = false;
-			var dummy = new Gadget (brand,pricenew,priceold);
-			var item = new DetailStore { BindingContext = dummy };
-			Navigation.PushAsync (item);	
+			var item = new Gadget (brand,pricenew,priceold);
+			var page = new DetailStore { BindingContext = item };
+			Navigation.PushAsync (page);	
 		}
 		async void GetData(string foldername, string filename, int order, int level){
-			string dummy1 = foldername + "/svg/" + filename + ".svg";
+			string imagecheck = foldername + "/svg/" + filename + ".svg";
 			if (Device.OS == TargetPlatform.WinPhone){
-				dummy1 = foldername + "\\png\\" + filename + ".png";
+				imagecheck = foldername + "\\png\\" + filename + ".png";
 			}
-			string dummy2 = filename + ".tar.gz";
-			if (DependencyService.Get<IMypath>().CheckFile(dummy1) == true) {
+			string archivename = filename + ".tar.gz";
+			if (DependencyService.Get<IMypath>().CheckFile(imagecheck) == true) {
 				StoreWebservice request = new StoreWebservice ();
 				labelLoading.Text = "Loading..."; stackLoading.IsVisible = true;
 
-				bool success = await request.ExtractAsync (dummy2);
+				await request.ExtractAsync (archivename);
 				Device.BeginInvokeOnMainThread (() => {CallStore (foldername, order ,level);} );  
 			} else {
 				CallStore (foldername, order ,level);

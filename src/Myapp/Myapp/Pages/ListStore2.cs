@@ -9,13 +9,13 @@ namespace Myapp
 {
     public partial class ListStore2 : ContentPage
     {
-        IEnumerable<Store> dummy;
+        IEnumerable<Store> items;
         public ListStore2()
         {
             InitializeComponent();
             Title = "List Doa";
-            DataTemplate time = new DataTemplate(typeof(StoreCell));
-            List1.ItemTemplate = time;
+            DataTemplate cell = new DataTemplate(typeof(StoreCell));
+            List1.ItemTemplate = cell;
             List1.HasUnevenRows = true;
             if (Device.OS == TargetPlatform.Android)
             {
@@ -36,14 +36,14 @@ namespace Myapp
                 }
                 Settings.ShowAds++;
             }
-            dummy = App.StoreDatabase.GetItemsAll2();
+            items = App.StoreDatabase.GetItemsAll2();
         }
 
         protected override void OnAppearing()
         {
             base.OnAppearing();
             Settings.ShowMe = true;
-            List1.ItemsSource = dummy;
+            List1.ItemsSource = items;
             GASConnect.Track_App_Page("learnshalat.ListStore");
         }
         protected override void OnDisappearing()
@@ -60,28 +60,28 @@ namespace Myapp
             Settings.ShowMe = false;
             stackLoading.IsVisible = false;
             Gadget item = new Gadget(brand, pricenew, priceold);
-            DetailStore news = new DetailStore
+            DetailStore page = new DetailStore
             {
                 BindingContext = item
             };
-            Navigation.PushAsync(news);
+            Navigation.PushAsync(page);
         }
 
         async void GetData(string foldername, string filename,int order,int level)
         {
-            string straudio = foldername + "/svg/" + filename + ".svg";
+            string imagecheck = foldername + "/svg/" + filename + ".svg";
             if (Device.OS == TargetPlatform.WinPhone)
             {
-                straudio = foldername + "\\png\\" + filename + ".png";
+                imagecheck = foldername + "\\png\\" + filename + ".png";
             }
-            string straudio2 = filename + ".tar.gz";
+            string archivename = filename + ".tar.gz";
 
-            if (DependencyService.Get<IMypath>().CheckFile(straudio))
+            if (DependencyService.Get<IMypath>().CheckFile(imagecheck))
             {
-                StoreWebservice news = new StoreWebservice();
+                StoreWebservice request = new StoreWebservice();
                 labelLoading.Text = "Loading...";
                 stackLoading.IsVisible = true;
-                bool MBloop = await news.ExtractAsync(straudio2);
+                await request.ExtractAsync(archivename);
                 Device.BeginInvokeOnMainThread(() =>
                 {
                     CallStore(foldername,order,level);
@@ -96,9 +96,9 @@ namespace Myapp
 
         void List1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
-            Store z = (Store)e.SelectedItem;
-            if (z == null) return;
-            GetData("d1", "d1e1", z.pricenew, 1);
+            Store item = (Store)e.SelectedItem;
+            if (item == null) return;
+            GetData("d1", "d1e1", item.pricenew, 1);
         }
         void Search1_SearchButtonPressed(object sender, EventArgs e)
         {
@@ -110,11 +110,11 @@ namespace Myapp
             {
                 if (Settings.DisplayLanguage.Contains("Indonesia"))
                 {
-                    List1.ItemsSource = dummy.Where(t => ("" + t.image1).ToString().ToLower().Contains(Search1.Text.ToLower())).ToList();
+                    List1.ItemsSource = items.Where(t => ("" + t.image1).ToLower().Contains(Search1.Text.ToLower())).ToList();
                 }
                 else
                 {
-                    List1.ItemsSource = dummy.Where(t => ("" + t.image2).ToString().ToLower().Contains(Search1.Text.ToLower())).ToList();
+                    List1.ItemsSource = items.Where(t => ("" + t.image2).ToLower().Contains(Search1.Text.ToLower())).ToList();
                 }
             }
             catch (Exception)
