@@ -67,9 +67,8 @@ namespace Myapp
 		}
 		private void DisplayItem(Gadget item){
 			gadgetLabel.Text = item.gadget;
-			String dummy = item.description;
 			try{ 
-				string htmlContent = "<html><head><style type='text/css'>body,div,p,table,tr,td {color:black;font-size:" + Device.OnPlatform (App.FPico, App.FPico, App.FNano) + "px;text-align:left;} th {width:25%;} td.ttl {width:25%;} td.nfo {width:50%;}</style></head><body>" + dummy + "</body></html>";
+				string htmlContent = "<html><head><style type='text/css'>body,div,p,table,tr,td {color:black;font-size:" + Device.OnPlatform (App.FPico, App.FPico, App.FNano) + "px;text-align:left;} th {width:25%;} td.ttl {width:25%;} td.nfo {width:50%;}</style></head><body>" + item.description + "</body></html>";
 				descView.Source = new HtmlWebViewSource (){ Html = htmlContent };
 			} catch(Exception) {
 			}

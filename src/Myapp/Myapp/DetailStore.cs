@@ -255,19 +255,19 @@ namespace Myapp
 			}
 		}
 		void DisplayItem(Store item){
-			string mImage2=string.Empty;
+			string translation=string.Empty;
 			if(Myapp.Helpers.Settings.DisplayLanguage.Contains("Indonesia")){
 				storeLabel.Text = item.image1;
-				mImage2 = item.image3;
+				translation = item.image3;
 			}else{
 				storeLabel.Text = item.image2;
-				mImage2 = item.image4;
+				translation = item.image4;
 			}
 			try {
 				string htmlStr = "<html><body><center><font style='font-size:"+Device.OnPlatform<int>(App.FMicro,App.FMicro,App.FSmall)+"px'><b>" + item.description + "</b></font></center></body></html>";
 				string htmlStr2 = "<html><body><center><font color='#8b4d45' style='font-size:" + Device.OnPlatform<int>(App.FNano,App.FNano,App.FMicro)+"px'><b>" + item.description + "</b></font></center></body></html>";
-				string htmlStr3 = "<html><body><center><font style='font-size:" + Device.OnPlatform<int>(App.FMicro,App.FMicro,App.FSmall)+"px'><b>" + mImage2 + "</b></font></center></body></html>";
-				string htmlStr4 = "<html><body><center><font color='#8b4d45' style='font-size:" + Device.OnPlatform<int>(App.FNano,App.FNano,App.FMicro)+"px'><b>" + mImage2 + "</b></font></center></body></html>";
+				string htmlStr3 = "<html><body><center><font style='font-size:" + Device.OnPlatform<int>(App.FMicro,App.FMicro,App.FSmall)+"px'><b>" + translation + "</b></font></center></body></html>";
+				string htmlStr4 = "<html><body><center><font color='#8b4d45' style='font-size:" + Device.OnPlatform<int>(App.FNano,App.FNano,App.FMicro)+"px'><b>" + translation + "</b></font></center></body></html>";
 					if(Device.OS == TargetPlatform.WinPhone){
 						storeHtml.Content = htmlStr; 
 						storeHtml2.Content = htmlStr2; 
@@ -290,7 +290,7 @@ namespace Myapp
 		void DisplayImage(string imageuri,string imageuri2,string imageuri3,string imagecheck,string moveuri){
 			try {
 				string htmlStr = "<html><body><center><img src='" + imageuri + "' width='"+wItem+"' style='vertical-align:text-top;' /><img src='" + imageuri2 + "' width='"+wItem+"' style='vertical-align:text-top;' /><img src='" + imageuri3 + "' width='"+wItem+"' style='vertical-align:text-top;' /></center></body></html>";
-				string movetStr = "<html><body><center><img src='" + moveuri + "' width='"+App.WebviewW2+"' style='vertical-align:text-top;' /></center></body></html>";
+				string moveStr = "<html><body><center><img src='" + moveuri + "' width='"+App.WebviewW2+"' style='vertical-align:text-top;' /></center></body></html>";
 				if(DependencyService.Get<IMypath>().CheckFile(imagecheck)){
 					htmlStr = "<html><body><center><img src='" + imageuri + "' width='"+wItem+"' style='vertical-align:text-top;' /></center></body></html>";
 				}
@@ -304,7 +304,7 @@ namespace Myapp
 				imgView.Source = new HtmlWebViewSource { Html = htmlStr }; 
 				imgView2.Source = new HtmlWebViewSource { Html = htmlStr }; 
 				imgView3.Source = new HtmlWebViewSource { Html = htmlStr }; 
-				moveView.Source = new HtmlWebViewSource { Html = movetStr }; 
+				moveView.Source = new HtmlWebViewSource { Html = moveStr }; 
 				}
 			} catch (Exception) {
 			}

@@ -6,7 +6,7 @@ namespace Myapp
     {
 		public PesultCell()
 		{
-			var brandLabel = new Label
+			var descriptionLabel = new Label
 			{
 				VerticalTextAlignment = TextAlignment.Center,
 				HorizontalTextAlignment = TextAlignment.Start,
@@ -15,10 +15,10 @@ namespace Myapp
                 FontAttributes =FontAttributes.Bold,
 			};
 
-            brandLabel.SetBinding (Label.TextProperty, "description");
+            descriptionLabel.SetBinding (Label.TextProperty, "description");
 
 
-			var priceLabel = new Label
+			var stampLabel = new Label
 			{
 				VerticalTextAlignment = TextAlignment.Center,
 				HorizontalTextAlignment = TextAlignment.Start,
@@ -26,13 +26,13 @@ namespace Myapp
                 FontSize = Device.OnPlatform(App.FFemto, App.FFemto, App.FPico),
 			};
 
-            priceLabel.SetBinding (Label.TextProperty, "stampx");
+            stampLabel.SetBinding (Label.TextProperty, "stampx");
 
             View = new StackLayout
 			{
 				Padding = new Thickness (5, 5, 5, 5),
                 Children = {
-					brandLabel
+					descriptionLabel
                 }
 
             };
